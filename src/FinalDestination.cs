@@ -9,13 +9,14 @@ public class FinalDestination : MonoBehaviour {
 	}
 	void OnTriggerEnter(Collider other){
 		if (other.gameObject.tag == "Player") {
-			// Hides the player half a second after the level-complete screen is raised.
+			// Half a second after the level-complete screen is raised, hides a player still active;
+			// LevelComplete has already switched the character off, so there may be none.
 			Invoke ("Off",0.5f);
 			gameplay.LevelComplete();
 		}
 	}
 	void Off(){
-		GameObject.FindWithTag ("Player").SetActive (false);
+		GameObject.FindWithTag ("Player")?.SetActive (false);
 	}
 	// Update is called once per frame
 	void Update () {
