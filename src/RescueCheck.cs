@@ -18,7 +18,8 @@ public class RescueCheck : MonoBehaviour {
 		}
 	}
 	void OnTriggerEnter(Collider other){
-		if (other.gameObject.tag == "Player") {
+		// While Next is pending this drop-off is under way, so a re-entry is ignored.
+		if (other.gameObject.tag == "Player" && !IsInvoking ("Next")) {
 			// count below Players.Length means a helper is still to be delivered; TargetPlayer
 			// needs at least as many entries.
 			if (count < Players.Length) {

@@ -97,6 +97,9 @@ namespace UnityEngine {
 		public void Invoke (string methodName, float time) {
 			invokes.Add ((this, methodName, Time.time + time));
 		}
+		public bool IsInvoking (string methodName) {
+			return invokes.Exists (i => i.target == this && i.methodName == methodName);
+		}
 		internal override Component CopyTo (GameObject owner) {
 			MonoBehaviour copy = (MonoBehaviour)base.CopyTo (owner);
 			copy.started = false;

@@ -77,8 +77,11 @@ public class PickupTests : SceneTest {
 		Assert.False (helpers [0].activeSelf);
 		Assert.True (dropOff.TargetPlayer [0].activeSelf);
 		Assert.Equal ("hidden", dropOff.MMIcon.state);
+		Seconds (0.3f);
+		Trigger (dropOff, Player ());
 		Seconds (0.7f);
 		Assert.True (dropOff.Players [1].activeSelf);
+		Assert.False (gamePlay.LevelHelpCompleteScreen.activeSelf);
 		Assert.False (dropOff.gameObject.activeSelf);
 		Trigger (pickups [1], Player ());
 		Assert.True (helpers [1].activeSelf);
