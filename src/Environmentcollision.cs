@@ -24,7 +24,7 @@ public class Environmentcollision : MonoBehaviour {
 				audioSource.Play ();
 				// The spawned copy replaces the prefab reference, so later explosions clone the
 				// previous instance.
-				ExplosionParticle = Instantiate (ExplosionParticle, new Vector3 (transform.position.x, transform.position.y, transform.position.z), Quaternion.identity) as GameObject;
+				ExplosionParticle = Instantiate (ExplosionParticle, transform.position, Quaternion.identity) as GameObject;
 				if (!Sting) {
 					wealth = false;
 				}

@@ -15,7 +15,7 @@ public class ReduceHealth : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Health bar x is the health fraction, e.g. 30 of 120 gives 0.25.
-		float val = (float)((float)ai.currentHealth / (float)ai.startingHealth);
+		float val = (float)ai.currentHealth / ai.startingHealth;
 		Scale.localScale = new Vector3 (val, Scale.localScale.y, Scale.localScale.z); 
 		if (ai.currentHealth == 0) {
             item.DestroyItem(true);
