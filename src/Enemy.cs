@@ -8,22 +8,22 @@ public class Enemy : MonoBehaviour {
 
 	public int TotalCount = 4;
 	public int count;
-	private int val;
+	private int handledCount;
 	public AudioSource Hit;
     public bl_MiniMapItem MMIcon;
     public bool EnemyContol;
     // Use this for initialization
     void Start () {
 		count = 0;
-		val = 0;
+		handledCount = 0;
         EnemyContol = true;
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		// val holds the last count handled, so each new hit plays the hit reaction once; count
-		// above val means a hit not yet shown.
-		if (count > val) {
+		// handledCount holds the last count handled, so each new hit plays the hit reaction once;
+		// count above handledCount means a hit not yet shown.
+		if (count > handledCount) {
             if (count >= TotalCount)
             {
                 DeadCall();
@@ -41,7 +41,7 @@ public class Enemy : MonoBehaviour {
 		GetComponent <Animator> ().SetBool ("Hit",true);
 		Hit.Play ();
 		// Marks this hit as handled so the reaction is not replayed every frame.
-		val = count;
+		handledCount = count;
 		        
 		// Clears the Hit flag after half a second so the next hit can replay it.
 		Invoke ("CancelCount",0.5f);

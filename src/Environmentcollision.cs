@@ -9,24 +9,24 @@ public class Environmentcollision : MonoBehaviour {
 	public bool Sting;
 	public GameObject ExplosionParticle;
 	public AudioSource audioSource;
-	private bool wealth;
+	private bool canExplode;
 	// Use this for initialization
 	void Start () {
-		wealth = true;
+		canExplode = true;
 	}
 	void OnCollisionEnter(Collision collision){
 		if (collision.gameObject.tag == "Player") {
 			gameObject.GetComponent <Rigidbody> ().isKinematic = false;
-			// wealth lets the sound and explosion play only once unless Sting is set, in which
+			// canExplode lets the sound and explosion play only once unless Sting is set, in which
 			// case every player hit repeats them.
-			if (wealth) {
+			if (canExplode) {
 				
 				audioSource.Play ();
 				// The spawned copy replaces the prefab reference, so later explosions clone the
 				// previous instance.
 				ExplosionParticle = Instantiate (ExplosionParticle, transform.position, Quaternion.identity) as GameObject;
 				if (!Sting) {
-					wealth = false;
+					canExplode = false;
 				}
 			}
 
